@@ -60,8 +60,8 @@ namespace LorsaLio
                 this.pictureBox_Image.Top = e.Y + this.pictureBox_Image.Top - (int)(this.MouseDownLocation.Y);
             }
             // Runs on every move, with or without a button pressed, so User_Point always holds the
-            // current offset in preview pixels.
-            LorsaLio.User_Point = Convert(this.PointF_OP_Minus(this.pictureBox_parent.Location, this.pictureBox_Image.Location));
+            // current offset in page units, as the constructor reads it.
+            LorsaLio.User_Point = Convert(this.PointF_OP_MUL(this.PointF_OP_Minus(this.pictureBox_parent.Location, this.pictureBox_Image.Location), this.ScaleFactor));
         }
         
         private void label3_Click(object sender, EventArgs e)
@@ -109,7 +109,7 @@ namespace LorsaLio
         {
             // The stored position is in page units: the preview offset divided by the zoom.
             var P = this.Convert(this.PointF_OP_MUL(this.PointF_OP_Minus(this.pictureBox_parent.Location, this.pictureBox_Image.Location), this.ScaleFactor));
-            LorsaLio.Mypoint = P;
+            LorsaLio.User_Point = LorsaLio.Mypoint = P;
             LorsaLio.Instance.MyFormClosed();
             this.Close();
         }
@@ -122,7 +122,7 @@ namespace LorsaLio
         private void radioButtonTL_CheckedChanged(object sender, EventArgs e)
         {
 
-            this.MoveImage(new PointF( -1 * (float)this.margins.Left * this.ScaleFactor + MargintoAdd, -1 * (float)this.margins.Top * this.ScaleFactor + MargintoAdd));
+            this.MoveImage(new PointF( -1 * (float)this.margins.Left * this.ScaleFactor - MargintoAdd, -1 * (float)this.margins.Top * this.ScaleFactor - MargintoAdd));
         }
 
         /// <summary>
