@@ -140,6 +140,7 @@ namespace UnityEngine
     {
         public const float Rad2Deg = 57.29578f;
         public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
+        public static float Min(float a, float b) => Math.Min(a, b);
         public static float Clamp01(float value) => value < 0 ? 0 : value > 1 ? 1 : value;
         public static int Clamp(int value, int min, int max) => value < min ? min : value > max ? max : value;
     }

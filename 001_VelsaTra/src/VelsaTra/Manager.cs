@@ -272,6 +272,13 @@ namespace VelsaTra
 
             public void SetData(int Bench, int state, int mugid = -1)
             {
+                foreach (WorkBenchData data in mydata.Where(d => d.WorkbenchID == Bench))
+                {
+                    data.state = state;
+                    data.Workbench.SetActive(state != 0);
+                    // Semi visible shows the bench at half opacity.
+                    data.Workbench.GetComponent<Image>().color = new Color(1, 1, 1, state == 2 ? 0.5f : 1);
+                }
             }
 
 
@@ -970,7 +977,7 @@ namespace VelsaTra
 
         public void HideQuickPanel()
         {
-
+            quickPanel.gameObject.SetActive(false);
         }
 
         /// <summary>
@@ -1057,6 +1064,7 @@ namespace VelsaTra
             {
                 skip.interactable = false;
                 StartCoroutine(CountDown());
+                LoadTextureAds();
             }
         }
 
