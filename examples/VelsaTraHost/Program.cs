@@ -86,7 +86,7 @@ namespace VelsaTraHost
             object[] values = method.GetParameters().Select((p, i) => p.ParameterType == typeof(Color) ? HelperMethods.Parse(args[i]) : Convert.ChangeType(args[i], p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
             object result = method.Invoke(target, values);
             if (result is System.Collections.IEnumerator routine) ((MonoBehaviour)target).StartCoroutine(routine);
-            else if (result != null) Console.WriteLine(result);
+            else if (result != null) Console.WriteLine(result is Sprite sprite ? "Sprite " + sprite.texture : result);
         }
 
         // What the screen would show: the panels and texts on screen, the product and the materials.

@@ -356,7 +356,7 @@ namespace UnityEngine
         public static void Run(float seconds)
         {
             float end = Time.realtimeSinceStartup + seconds;
-            do RunFrame(); while (Time.realtimeSinceStartup < end && !QuitRequested);
+            do RunFrame(); while (Time.realtimeSinceStartup < end);
         }
 
         static void StepCoroutines(bool endOfFrame)

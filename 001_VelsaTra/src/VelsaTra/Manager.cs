@@ -1314,8 +1314,9 @@ namespace VelsaTra
 
             yield return new WaitForSeconds(1f);
             // Restores the background colour that SaveScreenshot(int) stored before forcing clear
-            // or white for the shot.
-            Camera_Recorder_ScrenTaker.backgroundColor = temp_selected_Bg;
+            // or white for the shot, once no further shot of a four-angle set is under way.
+            if (!recorder.RecordingS)
+                Camera_Recorder_ScrenTaker.backgroundColor = temp_selected_Bg;
             progressPanel.gameObject.SetActive(false);
 
 
