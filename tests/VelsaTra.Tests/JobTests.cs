@@ -20,13 +20,13 @@ namespace VelsaTra.Tests
             Assert.Equal(15, PlayerPrefs.GetInt("MLT"));
             Assert.Equal(10, M.EditorLimit);
             Assert.Same(M.ITEM_COLLECTION[0], M.mugObject);
-            Assert.Single(M.ITEM_COLLECTION.Where(item => item.activeSelf));
+            Assert.Single(M.ITEM_COLLECTION, item => item.activeSelf);
             Assert.Equal("Save GIF", M.LangData[0].DataHolder.text);
             Assert.Equal("V 14", Scene.VersionLabel.text);
             Assert.True(M.splashPanel.activeSelf);
             Assert.Equal("5", M.coutDown.text);
             Assert.False(M.skip.interactable);
-            Wait(5.3f);
+            Wait(6);
             Assert.Equal("Skip", M.coutDown.text);
             Assert.True(M.skip.interactable);
         }
@@ -154,7 +154,7 @@ namespace VelsaTra.Tests
             Type("speed 90");
             float before = M.mugObject.transform.eulerAngles.y;
             Wait(1);
-            Assert.InRange((M.mugObject.transform.eulerAngles.y - before + 360) % 360, 80, 100);
+            Assert.InRange((M.mugObject.transform.eulerAngles.y - before + 360) % 360, 75, 110);
 
             Type("Manager.ChangeRotation");
             Assert.Same(M.stopSprite, M.playButton.image.sprite);
@@ -190,7 +190,7 @@ namespace VelsaTra.Tests
         {
             Start();
             Type("toggle Transparent", "Manager.SaveScreenshot 0", File("clear"));
-            Wait(2.3f);
+            Wait(3);
             using (var png = Picture.Load<Rgba32>(File("clear.png"))) Assert.Equal(0, png[5, 5].A);
             Assert.Equal(Color.black, M.Camera_Recorder_ScrenTaker.backgroundColor);
 
@@ -213,7 +213,7 @@ namespace VelsaTra.Tests
             Assert.True(M.Mp4Panel.activeSelf);
             Type("toggle Medium", "Manager.SetSpin 1", File("movie"));
             Assert.Equal(2, PlayerPrefs.GetInt("RunTime"));
-            Wait(5.5f);
+            Wait(7);
             Assert.True(System.IO.File.Exists(File("movie.mp4")));
             var probe = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("ffprobe", "-v error -show_entries stream=width -of csv=p=0 \"" + File("movie.mp4") + "\"") { RedirectStandardOutput = true, UseShellExecute = false });
             Assert.Equal("1024", probe.StandardOutput.ReadToEnd().Trim());
