@@ -53,7 +53,7 @@ namespace UnityEngine
                 }
         }
 
-        public Image<Rgba32> ToImage()
+        internal Image<Rgba32> ToImage()
         {
             var image = new Image<Rgba32>(width, height);
             for (int y = 0; y < height; y++)

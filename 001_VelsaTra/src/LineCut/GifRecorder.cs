@@ -70,10 +70,7 @@ namespace LineCut.GifEncoder
                     gif.Metadata.GetGifMetadata().RepeatCount = 0;
                     for (int i = 0; i < frames.Count; i++)
                     {
-                        using (Image<Rgba32> frame = frames[i].ToImage())
-                        {
-                            gif.Frames.AddFrame(frame.Frames.RootFrame).Metadata.GetGifMetadata().FrameDelay = (int)Math.Round(100.0 / fps);
-                        }
+                        gif.Frames.AddFrame(TopRowFirst(frames[i])).Metadata.GetGifMetadata().FrameDelay = (int)Math.Round(100.0 / fps);
                         encodingProgressPercent = 90f * (i + 1) / frames.Count;
                     }
                     gif.Frames.RemoveFrame(0);
@@ -88,6 +85,19 @@ namespace LineCut.GifEncoder
                 Debug.LogException(e);
             }
             isEncoding = false;
+        }
+
+        // Texture rows run bottom to top; the GIF's run top to bottom.
+        static Rgba32[] TopRowFirst(Texture2D texture)
+        {
+            Color32[] pixels = texture.GetPixels32();
+            Rgba32[] rows = new Rgba32[pixels.Length];
+            for (int i = 0; i < pixels.Length; i++)
+            {
+                Color32 p = pixels[(texture.height - 1 - i / texture.width) * texture.width + i % texture.width];
+                rows[i] = new Rgba32(p.r, p.g, p.b, p.a);
+            }
+            return rows;
         }
 
         static Texture2D Capture(RenderTexture source)
