@@ -28,12 +28,14 @@ namespace UnityEngine
                         object value = field.GetValue(component);
                         if (value != null && map.TryGetValue(value, out object mapped))
                             field.SetValue(component, mapped);
-                        else if (value is Array array && array.Length > 0 && array.GetValue(0) != null && map.ContainsKey(array.GetValue(0)))
+                        else if (value is Array array)
                         {
+                            // An array that holds parts of the copied object gets its own copy.
                             var remapped = (Array)array.Clone();
+                            bool changed = false;
                             for (int i = 0; i < array.Length; i++)
-                                remapped.SetValue(map.TryGetValue(array.GetValue(i) ?? array, out object m) ? m : array.GetValue(i), i);
-                            field.SetValue(component, remapped);
+                                if (array.GetValue(i) is object element && map.TryGetValue(element, out object m)) { remapped.SetValue(m, i); changed = true; }
+                            if (changed) field.SetValue(component, remapped);
                         }
                     }
                 }
@@ -178,8 +180,6 @@ namespace UnityEngine
             }
         }
 
-        public bool isActiveAndEnabled => isEnabled && gameObject.activeInHierarchy;
-
         internal override Component Clone() { var c = (Behaviour)base.Clone(); c.started = false; return c; }
 
         internal override void Wake()
@@ -201,7 +201,6 @@ namespace UnityEngine
 
         public void StopCoroutine(IEnumerator routine) { foreach (var c in EngineLoop.coroutines.Where(c => c.routine == routine)) c.done = true; }
         public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-        public void StopAllCoroutines() => StopAll(this);
         internal static void StopAll(Component owner) { foreach (var c in EngineLoop.coroutines.Where(c => c.owner == owner)) c.done = true; }
     }
 
@@ -211,7 +210,6 @@ namespace UnityEngine
         internal List<Transform> children = new List<Transform>();
         public Vector3 localPosition;
         public Quaternion localRotation = Quaternion.identity;
-        public Vector3 localScale = Vector3.one;
 
         public Transform parent
         {
@@ -221,7 +219,6 @@ namespace UnityEngine
 
         public void SetParent(Transform p) => parent = p;
         internal override Component Clone() { var t = (Transform)base.Clone(); t.children = new List<Transform>(); t.parentTransform = null; return t; }
-        public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
 
         public Quaternion rotation
@@ -237,7 +234,6 @@ namespace UnityEngine
         }
 
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-        public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
 
         // Turns by the Euler angles in local space, as Unity's Transform.Rotate(Vector3) does.
         public void Rotate(Vector3 eulers) => localRotation = localRotation * Quaternion.Euler(eulers);
@@ -373,7 +369,6 @@ namespace UnityEngine
         public static float deltaTime { get; private set; }
         public static int frameCount { get; private set; }
         public static float realtimeSinceStartup => (float)clock.Elapsed.TotalSeconds;
-        public static float time => frameStart;
 
         internal static void BeginFrame()
         {
@@ -444,7 +439,6 @@ namespace UnityEngine
 
         public static void Save() => System.IO.File.WriteAllLines(File, Values.Select(p => p.Key + "\t" + p.Value));
         public static bool HasKey(string key) => Values.ContainsKey(key);
-        public static void DeleteAll() { Values.Clear(); Save(); }
         public static string GetString(string key, string defaultValue = "") => Values.TryGetValue(key, out string v) ? v : defaultValue;
         public static void SetString(string key, string value) { Values[key] = value; Save(); }
         public static int GetInt(string key, int defaultValue = 0) => Values.TryGetValue(key, out string v) && int.TryParse(v, out int i) ? i : defaultValue;
@@ -510,7 +504,6 @@ namespace UnityEngine
 
     [AttributeUsage(AttributeTargets.Field)] public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
     [AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public class ColorUsageAttribute : Attribute { public ColorUsageAttribute(bool showAlpha, bool hdr) { } }
     [AttributeUsage(AttributeTargets.Field)] public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
 }

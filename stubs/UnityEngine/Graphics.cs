@@ -10,7 +10,7 @@ using SixLabors.ImageSharp.PixelFormats;
 
 namespace UnityEngine
 {
-    public enum TextureFormat { ARGB32 = 5, RGB24 = 3, RGBA32 = 4, DXT1 = 10 }
+    public enum TextureFormat { ARGB32 = 5, RGBA32 = 4, DXT1 = 10 }
     public enum TextureWrapMode { Repeat, Clamp }
 
     public class Texture : Object
@@ -116,11 +116,9 @@ namespace UnityEngine
     public class Sprite : Object
     {
         public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; }
-        public Vector2 pivot { get; private set; }
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100) =>
-            new Sprite { texture = texture, rect = rect, pivot = pivot, name = texture.name };
+            new Sprite { texture = texture, name = texture.name };
     }
 
     public class Material : Object
@@ -178,13 +176,10 @@ namespace UnityEngine
         volatile bool done;
         public byte[] bytes { get; private set; }
         public string error { get; private set; }
-        public string url { get; }
-        public bool isDone => done;
         public override bool keepWaiting => !done;
 
         public WWW(string url)
         {
-            this.url = url;
             new Thread(() =>
             {
                 try
