@@ -171,17 +171,17 @@ namespace VelsaTra.Tests
         public void GifExportRecordsOneTurnAtTheChosenQuality()
         {
             Start();
-            Type("speed 360", "Manager.SaveGif");
+            Type("speed 120", "Manager.SaveGif");
             Assert.True(M.qualityPanel.activeSelf);
             Assert.Equal(14, PlayerPrefs.GetInt("MLT"));
-            Type("Manager.SaveGifWithQuality 1", File("spin"));
+            Type("Manager.SaveGifWithQuality 3", File("spin"));
             Assert.True(M.progressPanel.activeSelf);
-            Wait(3);
+            for (int i = 0; i < 60 && M.progressPanel.activeSelf; i++) Wait(1);
             Assert.False(M.progressPanel.activeSelf);
             using (var gif = Picture.Load<Rgba32>(File("spin.gif")))
             {
                 Assert.Equal(574, gif.Width);
-                Assert.Equal(6, gif.Frames.Count);
+                Assert.Equal(72, gif.Frames.Count);
             }
         }
 

@@ -74,7 +74,7 @@ namespace LineCut.GifEncoder
                         encodingProgressPercent = 90f * (i + 1) / frames.Count;
                     }
                     gif.Frames.RemoveFrame(0);
-                    SixLabors.ImageSharp.Formats.Gif.GifEncoder encoder = new SixLabors.ImageSharp.Formats.Gif.GifEncoder { Quantizer = new WuQuantizer(new QuantizerOptions { MaxColors = Math.Min(256, 1280 / Math.Max(1, quality)) }) };
+                    SixLabors.ImageSharp.Formats.Gif.GifEncoder encoder = new SixLabors.ImageSharp.Formats.Gif.GifEncoder { Quantizer = new WuQuantizer(new QuantizerOptions { MaxColors = Math.Min(256, 1280 / Math.Max(1, quality)) }), GlobalPixelSamplingStrategy = new ExtensivePixelSamplingStrategy() };
                     gif.SaveAsGif(file, encoder);
                 }
                 LastGifFile = file;
