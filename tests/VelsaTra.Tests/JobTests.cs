@@ -214,9 +214,17 @@ namespace VelsaTra.Tests
             Type("toggle Medium", "Manager.SetSpin 1", File("movie"));
             Assert.Equal(2, PlayerPrefs.GetInt("RunTime"));
             Wait(7);
-            Assert.True(System.IO.File.Exists(File("movie.mp4")));
-            var probe = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("ffprobe", "-v error -show_entries stream=width -of csv=p=0 \"" + File("movie.mp4") + "\"") { RedirectStandardOutput = true, UseShellExecute = false });
-            Assert.Equal("1024", probe.StandardOutput.ReadToEnd().Trim());
+            Assert.Equal("1024", Width(File("movie.mp4")));
+
+            Type("Manager.StartMovieRecording", "toggle Low", "Manager.SetSpin 1", File("movie"));
+            Wait(7);
+            Assert.Equal("512", Width(File("movie.mp4")));
+        }
+
+        static string Width(string video)
+        {
+            var probe = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("ffprobe", "-v error -show_entries stream=width -of csv=p=0 \"" + video + "\"") { RedirectStandardOutput = true, UseShellExecute = false });
+            return probe.StandardOutput.ReadToEnd().Trim();
         }
 
         [Fact]

@@ -2084,8 +2084,9 @@ namespace VelsaTra
             // again.
             RecordTime = 3f;
             Destroy(Mcinstance.gameObject);
-            // The capture library writes to its own file name. File.Move throws if the target
-            // already exists, so overwriting a file chosen in the save dialog fails at this point.
+            // The capture library writes to its own file name. A file chosen in the save dialog
+            // that already exists is replaced, since File.Move would throw on it.
+            File.Delete(saveGifFile);
             File.Move(VRCapture1.VRCommonUtils.GIVENFILENAME,saveGifFile);
         }
 
