@@ -58,9 +58,10 @@ namespace VelsaTra.Tests
             Assert.False(M.recorder.RecordingS);
             Assert.True(M.bRotate);
 
-            // A cancelled MP4 dialog throws before recording starts, and spends no run.
-            Console.SetIn(new System.IO.StringReader("\n"));
-            Assert.NotNull(Record.Exception(() => VelsaTraHost.Program.Run(Scene, "Manager.SetSpin 1")));
+            // A cancelled MP4 dialog removes the capture rig, records nothing and spends no run.
+            Type("Manager.SetSpin 1", "");
+            Assert.False(VRCapture1.VRCapture.Instance.gameObject.activeInHierarchy);
+            Assert.False(M.movieRecord);
             Wait(0.5f);
             Assert.False(M.progressPanel.activeSelf);
             Assert.Equal(3, PlayerPrefs.GetInt("RunTime", 3));

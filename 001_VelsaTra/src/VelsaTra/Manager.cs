@@ -113,6 +113,7 @@ namespace VelsaTra
 
         // :::::::::Spinning Camera start...
         Color temp_selected_Bg = Color.black;
+        bool temp_selected_Wallpaper;
         public GameObject BuyPro;
 
 
@@ -1343,8 +1344,10 @@ namespace VelsaTra
 
         public void SaveScreenshot(int target)
         {
-            // The current background is remembered first; GifSave puts it back after saving.
+            // The current background is remembered first; GifSave puts it back after saving, and
+            // a cancelled dialog puts it back with the wallpaper.
             temp_selected_Bg = Camera_Recorder_ScrenTaker.backgroundColor;
+            temp_selected_Wallpaper = vs_Wallpaper_object.activeSelf;
 
 
             // The same background toggles are applied for both modes. Single saves one image
@@ -1371,6 +1374,11 @@ namespace VelsaTra
                 }
 
                 SaveScreenshot();
+                if (saveGifFile == string.Empty)
+                {
+                    Camera_Recorder_ScrenTaker.backgroundColor = temp_selected_Bg;
+                    vs_Wallpaper_object.SetActive(temp_selected_Wallpaper);
+                }
             }
 
             else // When Multi
@@ -1415,9 +1423,14 @@ namespace VelsaTra
         public IEnumerator CapureScreenS1()
         {
             saveGifFile = StandaloneFileBrowser.SaveFilePanel("Save File", "", "Mug Animation", "png");
-            // A cancelled dialog ends the sequence before any shot is taken.
+            // A cancelled dialog puts the background back and ends the sequence before any shot
+            // is taken.
             if (string.IsNullOrEmpty(saveGifFile))
+            {
+                Camera_Recorder_ScrenTaker.backgroundColor = temp_selected_Bg;
+                vs_Wallpaper_object.SetActive(temp_selected_Wallpaper);
                 yield break;
+            }
             string UserDirectry = Path.GetDirectoryName(saveGifFile);
             string UserFileName = Path.GetFileNameWithoutExtension(saveGifFile);
             string UserImageFormat = Path.GetExtension(saveGifFile);
@@ -2123,10 +2136,13 @@ namespace VelsaTra
         /// <summary>
         /// Starts an MP4 capture. It creates a new capture rig, picks the frame size and render
         /// texture from the selected quality toggle, asks for a target file, then runs
-        /// WaitForMovieCamera and spends one "RunTime" credit.
+        /// WaitForMovieCamera and spends one "RunTime" credit. While a recording runs, a new
+        /// start is ignored, so the running capture and its rig are left to finish.
         /// </summary>
         public void smr()
         {
+            if (movieRecord)
+                return;
 
             int Limit = PlayerPrefs.GetInt("RunTime", 3);
 
@@ -2158,9 +2174,15 @@ namespace VelsaTra
 
             movieRecord = true;
             bRotate = true;
-            // If the dialog is cancelled the path is empty, and the FileInfo on the next lines
-            // throws before any recording starts.
+            // If the dialog is cancelled the path is empty: the capture rig is removed and
+            // nothing is recorded.
             saveGifFile = StandaloneFileBrowser.SaveFilePanel("Save Folder", "", "Animation", "mp4");
+            if (saveGifFile == string.Empty)
+            {
+                Destroy(Mcinstance.gameObject);
+                movieRecord = false;
+                return;
+            }
 
             string videoNewName = Path.GetFileNameWithoutExtension(saveGifFile);
             movieFilename = videoNewName;
