@@ -207,7 +207,12 @@ namespace LorsaLio
             Graphics g = Graphics.FromImage(B);
             g.Clear(Color.White);
             g.DrawRectangle(p, x, y, width, height);
+            g.Dispose();
+            p.Dispose();
+            // The page drawn before is released once the new one is shown.
+            Image old = this.pictureBox_parent.Image;
             this.pictureBox_parent.Image = B;
+            old?.Dispose();
         }
     }
 }

@@ -103,6 +103,7 @@ namespace LorsaLio.Tests
             Call(dialog, "pictureBox_Image_MouseMove", null, new MouseEventArgs(MouseButtons.Left, 0, 45, 25, 0));
             Assert.Equal(new Point(40, 20), Offset(dialog));
             Assert.Equal(new PointF(100, 50), LorsaLio.User_Point);
+            Near(new Point(40, 20), Offset(Open()));
         }
 
         [Fact]
