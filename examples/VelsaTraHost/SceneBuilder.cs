@@ -10,7 +10,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Video;
 using VelsaTra;
-using VRCapture1;
+using VRCapture;
 
 namespace VelsaTraHost
 {
@@ -236,7 +236,7 @@ namespace VelsaTraHost
             var rig = new GameObject("CaptureCamera");
             rig.transform.SetParent(m.MCapture.transform);
             rig.AddComponent<Camera>();
-            m.MCapture.AddComponent<VRCapture>().CaptureVideos = new[] { rig.AddComponent<VRCaptureVideo>() };
+            m.MCapture.AddComponent<VRCapture.VRCapture>().CaptureVideos = new[] { rig.AddComponent<VRCaptureVideo>() };
 
             // Work benches 1 (front) and 2 (back).
             m.workbench = Ui("Workbench1", canvas);

@@ -5,7 +5,7 @@ using System.Diagnostics;
 using System.IO;
 using UnityEngine;
 
-namespace VRCapture1
+namespace VRCapture
 {
     public static class VRCommonUtils
     {

@@ -60,7 +60,7 @@ namespace VelsaTra.Tests
 
             // A cancelled MP4 dialog removes the capture rig, records nothing and spends no run.
             Type("Manager.SetSpin 1", "");
-            Assert.False(VRCapture1.VRCapture.Instance.gameObject.activeInHierarchy);
+            Assert.False(VRCapture.VRCapture.Instance.gameObject.activeInHierarchy);
             Assert.False(M.movieRecord);
             Wait(0.5f);
             Assert.False(M.progressPanel.activeSelf);

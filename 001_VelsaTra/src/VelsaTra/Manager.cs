@@ -13,7 +13,7 @@ using UnityEngine.Events;
 using UnityEngine.UI;
 using UnityEngine.Video;
 using RalreZaTools;
-using VRCapture1;
+using VRCapture;
 
 namespace VelsaTra
 {
@@ -2066,7 +2066,7 @@ namespace VelsaTra
             // timeStart is taken before the pause, so the pause counts toward RecordTime.
             yield return new WaitForSeconds(0.5f); // spin video...
 
-            VRCapture1.VRCapture.Instance.StartCapture();
+            VRCapture.VRCapture.Instance.StartCapture();
 
 
             
@@ -2085,7 +2085,7 @@ namespace VelsaTra
             movieDirectory = new FileInfo(saveGifFile).Directory.FullName;
             Debug.Log("CStop");
             
-            VRCapture1.VRCapture.Instance.StopCapture();
+            VRCapture.VRCapture.Instance.StopCapture();
             switchBack = true;
             movieRecord = false;
             progressPanel.gameObject.SetActive(false);
@@ -2100,7 +2100,7 @@ namespace VelsaTra
             // The capture library writes to its own file name. A file chosen in the save dialog
             // that already exists is replaced, since File.Move would throw on it.
             File.Delete(saveGifFile);
-            File.Move(VRCapture1.VRCommonUtils.GIVENFILENAME,saveGifFile);
+            File.Move(VRCapture.VRCommonUtils.GIVENFILENAME,saveGifFile);
         }
 
         public void OpenWebsite()
@@ -2159,16 +2159,16 @@ namespace VelsaTra
             // Workaround...
             if(selected.name ==  "Low")
             {
-                 VRCapture1.VRCapture.Instance.CaptureVideos[0].frameSize = VRCapture1.VRCaptureVideo.FrameSizeType._512x512;
+                 VRCapture.VRCapture.Instance.CaptureVideos[0].frameSize = VRCapture.VRCaptureVideo.FrameSizeType._512x512;
                 VrDynac.targetTexture = MyRenderes[0];
             }else if( selected.name == "Medium")
             {
-                VRCapture1.VRCapture.Instance.CaptureVideos[0].frameSize = VRCapture1.VRCaptureVideo.FrameSizeType._1024x1024;
+                VRCapture.VRCapture.Instance.CaptureVideos[0].frameSize = VRCapture.VRCaptureVideo.FrameSizeType._1024x1024;
                 VrDynac.targetTexture = MyRenderes[1];
             }
             else if( selected.name == "High")
             {
-                VRCapture1.VRCapture.Instance.CaptureVideos[0].frameSize = VRCapture1.VRCaptureVideo.FrameSizeType._2048x2048;
+                VRCapture.VRCapture.Instance.CaptureVideos[0].frameSize = VRCapture.VRCaptureVideo.FrameSizeType._2048x2048;
                 VrDynac.targetTexture = MyRenderes[2];
             }
 
@@ -2196,8 +2196,8 @@ namespace VelsaTra
 
             movieFilename += "";
 
-            VRCapture1.VRCommonUtils.sFileName = movieFilename;
-            VRCapture1.VRCommonUtils.MY_DOCUMENTS_PATH = movieDirectory;
+            VRCapture.VRCommonUtils.sFileName = movieFilename;
+            VRCapture.VRCommonUtils.MY_DOCUMENTS_PATH = movieDirectory;
 
             Debug.Log("Mp4 recording: " + movieDirectory + " " + movieFilename);
             StopCoroutine(WaitForMovieCamera());
