@@ -675,7 +675,6 @@ namespace VelsaTra
                 if (ADS_APPBanner != null)
                 {
                     bannerAdImage = ADS_APPBanner.ad_image;
-                    String bannerAdURL = ADS_APPBanner.ad_url;
                 }
             }
             else
@@ -693,8 +692,6 @@ namespace VelsaTra
                 if (ADS_APPBanner != null)
                 {
                     bannerAdImage = ADS_APPBanner.ad_image;
-
-                    String bannerAdURL = ADS_APPBanner.ad_url;
                 }
             }
 
@@ -808,9 +805,7 @@ namespace VelsaTra
         public void ChangeCup(int num)
         {
             cupIndex = num;
-            bool dreamPhase = false;
-            Color matColor = new Color(1, 1, 1);
-            cupMaterial.SetColor("_Color", matColor);
+            cupMaterial.SetColor("_Color", Color.white);
             cup2ColorPanel.gameObject.SetActive(false);
             for (int i = 0; i < ITEM_COLLECTION.Count; i++)
             {
@@ -821,9 +816,9 @@ namespace VelsaTra
                     // Rotation is held off while the rotator and axis are swapped, so Update does
                     // not spin with the previous item's axis.
                     bRotate = false;
-                    RalreZaTools.MouseRotate.Instance.TargetObject = ITEM_COLLECTION[i];
-                    RalreZaTools.MouseRotate.Instance.rotator = RalreZaTools.MouseRotate.Instance.TargetObject.GetComponent<ObjectRotator>();
-                    Rotation_x = RalreZaTools.MouseRotate.Instance.rotator.rotaionAxis;
+                    MouseRotate.Instance.TargetObject = ITEM_COLLECTION[i];
+                    MouseRotate.Instance.rotator = MouseRotate.Instance.TargetObject.GetComponent<ObjectRotator>();
+                    Rotation_x = MouseRotate.Instance.rotator.rotaionAxis;
                     bRotate = true;
 
                     mugObject = ITEM_COLLECTION[i];
@@ -861,11 +856,6 @@ namespace VelsaTra
                 }
             }
             if (num == 9)
-            {
-                dreamPhase = true;
-            }
-
-            if (dreamPhase)
             {
                 if (mugObject.GetComponentInChildren<VideoPlayer>() != null)
                 {
@@ -1040,7 +1030,7 @@ namespace VelsaTra
                 ChangeLanguage(PlayerPrefs.GetInt("lang"));
             }
 
-            cupMaterial.color = new Color(1, 1, 1);
+            cupMaterial.color = Color.white;
 
             diffVersionPanel.gameObject.SetActive(false);
             progressPanel.gameObject.SetActive(false);
@@ -1120,7 +1110,7 @@ namespace VelsaTra
                 // 2048x870 by default.
                 if (tex.height > maxSizeH)
                 {
-                    float aspectRatio = ((float)maxSizeH / ((float)tex.height));
+                    float aspectRatio = ((float)maxSizeH / tex.height);
                     int newWidth = (int)(tex.width * aspectRatio);
 
                     if (newWidth > maxSizeW)
@@ -1257,9 +1247,6 @@ namespace VelsaTra
             yield return new WaitForSeconds(RecordTime);
 
             progressBar.text = "Processing...";
-
-            string nameX = Path.GetFileNameWithoutExtension(saveGifFile);
-
         }
 
 
@@ -1441,7 +1428,7 @@ namespace VelsaTra
             // Auto-rotation is stopped so Update does not turn the product between setting the
             // angle and reading the frame. It is restored after the last shot.
             bRotate = false;
-            mugObject.transform.eulerAngles = new Vector3(0, 0, 0);
+            mugObject.transform.eulerAngles = Vector3.zero;
             saveGifFile = UserDirectry + "/" + UserFileName + "_Front" + UserImageFormat;
             StartCoroutine(GifSave());
             yield return new WaitUntil(() => recorder.RecordingS == false);
@@ -1477,7 +1464,7 @@ namespace VelsaTra
         {
             recorder.RecordingS = true;
             bRotate = false;
-            mugObject.transform.eulerAngles = new Vector3(0, 0, 0);
+            mugObject.transform.eulerAngles = Vector3.zero;
             saveGifFile = Application.persistentDataPath + "/S1.png";
             StartCoroutine(GifSave());
             yield return new WaitUntil(() => recorder.RecordingS == false);
@@ -1560,13 +1547,11 @@ namespace VelsaTra
         Texture2D ScaleTexture(Texture2D source, int targetWidth, int targetHeight)
         {
             Texture2D result = new Texture2D(targetWidth, targetHeight, source.format, false);
-            float incX = (1.0f / (float)targetWidth);
-            float incY = (1.0f / (float)targetHeight);
             for (int i = 0; i < result.height; ++i)
             {
                 for (int j = 0; j < result.width; ++j)
                 {
-                    Color newColor = source.GetPixelBilinear((float)j / (float)result.width, (float)i / (float)result.height);
+                    Color newColor = source.GetPixelBilinear((float)j / result.width, (float)i / result.height);
                     result.SetPixel(j, i, newColor);
                 }
             }
@@ -1576,13 +1561,11 @@ namespace VelsaTra
         Texture2D ScaleTexture1(Texture2D source, int targetWidth, int targetHeight)
         {
             Texture2D result = new Texture2D(targetWidth, targetHeight, source.format, false);
-            float incX = (1.0f / (float)targetWidth);
-            float incY = (1.0f / (float)targetHeight);
             for (int i = 0; i < result.height; ++i)
             {
                 for (int j = 0; j < result.width; ++j)
                 {
-                    Color newColor = source.GetPixelBilinear((float)j / (float)result.width, (float)i / (float)result.height);
+                    Color newColor = source.GetPixelBilinear((float)j / result.width, (float)i / result.height);
                     result.SetPixel(j, i, newColor);
                 }
             }
@@ -1777,16 +1760,16 @@ namespace VelsaTra
                 // These are the ratios between the current preview box and the editor's original
                 // canvas, used to scale the picture's displayed size. For example, a box of 500
                 // against a canvas of 1000 shows a 2048-wide image at 1024.
-                float pro_x = ((float)sizeX) / (Vs_Editor.Instance.Canvas_Size_Orignal.x);
-                float pro_y = ((float)sizeY) / (Vs_Editor.Instance.Canvas_Size_Orignal.y);
+                float pro_x = sizeX / Vs_Editor.Instance.Canvas_Size_Orignal.x;
+                float pro_y = sizeY / Vs_Editor.Instance.Canvas_Size_Orignal.y;
 
                 myTex = LoadPNG(paths[0]);
                 myTex.wrapMode = TextureWrapMode.Repeat;
                 OrignalH = myTex.height;
                 OrignalW = myTex.width;
                 Rect rec = new Rect(0, 0, myTex.width, myTex.height);
-                int finalW = (int)((float)myTex.width * pro_x);
-                int finalH = (int)((float)myTex.height * pro_y);
+                int finalW = (int)(myTex.width * pro_x);
+                int finalH = (int)(myTex.height * pro_y);
 
                 // The file is loaded a second time for the sprite; rec comes from myTex, so both
                 // loads must produce the same size.
@@ -1836,19 +1819,19 @@ namespace VelsaTra
                 int sizeY = (int)Vs_Editor.Instance.Preview_Image_Parent.GetComponent<RectTransform>().sizeDelta.y;
 
                 Debug.Log("WB size: " + sizeX + " " + sizeY);
-                float pro_x = ((float)sizeX) / (Vs_Editor.Instance.Canvas_Size_Orignal.x);
-                float pro_y = ((float)sizeY) / (Vs_Editor.Instance.Canvas_Size_Orignal.y);
+                float pro_x = sizeX / Vs_Editor.Instance.Canvas_Size_Orignal.x;
+                float pro_y = sizeY / Vs_Editor.Instance.Canvas_Size_Orignal.y;
 
                 myTex2 = LoadPNG(paths[0]);
                 myTex2.wrapMode = TextureWrapMode.Repeat;
 
                 Rect rec = new Rect(0, 0, myTex2.width, myTex2.height);
-                int finalW = (int)((float)myTex2.width * pro_x);
-                int finalH = (int)((float)myTex2.height * pro_y);
+                int finalW = (int)(myTex2.width * pro_x);
+                int finalH = (int)(myTex2.height * pro_y);
 
                 Debug.Log("Image set, cup index: " + cupIndex);
 
-                Vs_Editor.Instance.SetImage(Sprite.Create(LoadPNG(paths[0]), rec, new Vector2(0, 0)), new Vector3(finalW, finalH), true);
+                Vs_Editor.Instance.SetImage(Sprite.Create(LoadPNG(paths[0]), rec, Vector2.zero), new Vector3(finalW, finalH), true);
 
                 RedrawTexture(0, 0, false);
                 Vs_Editor.Instance.Action_Resize(-1);
@@ -1975,10 +1958,7 @@ namespace VelsaTra
             }
             if (splashPanel.gameObject.activeSelf)
             {
-                // The computed value is never read; the splash text is simply cleared on every
-                // frame while the panel is active.
-                int timePassed = (int)(5 - Time.realtimeSinceStartup);
-
+                // The splash text is cleared on every frame while the panel is active.
                 adText.text = string.Empty;
             }
 
@@ -2148,7 +2128,7 @@ namespace VelsaTra
 
             // Cast The Camera Component...
             Mcinstance = Instantiate(MCapture);
-            VrDynac = Mcinstance.transform.gameObject.GetComponentInChildren<Camera>();
+            VrDynac = Mcinstance.GetComponentInChildren<Camera>();
 
          
 
@@ -2184,8 +2164,7 @@ namespace VelsaTra
                 return;
             }
 
-            string videoNewName = Path.GetFileNameWithoutExtension(saveGifFile);
-            movieFilename = videoNewName;
+            movieFilename = Path.GetFileNameWithoutExtension(saveGifFile);
             movieDirectory = new FileInfo(saveGifFile).Directory.FullName;
             // A backslash separator is appended for the capture library's folder path. This
             // matches Windows paths.
@@ -2193,8 +2172,6 @@ namespace VelsaTra
 
             // You Can Use this For Recording Movies
             // Record Time : Stop Recording after X second...
-
-            movieFilename += "";
 
             VRCapture.VRCommonUtils.sFileName = movieFilename;
             VRCapture.VRCommonUtils.MY_DOCUMENTS_PATH = movieDirectory;
