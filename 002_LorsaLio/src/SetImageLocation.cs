@@ -27,7 +27,7 @@ namespace LorsaLio
             // below.
             this.comboBox1.SelectedIndex = 3;
             this.pictureBox_Image.Image = LorsaLio.Instance.imageFactory.Image;
-            this.MoveImage1(this.PointF_OP_Div(LorsaLio.User_Point, this.ScaleFactor));
+            this.MoveImage1(this.PointF_OP_MUL(LorsaLio.User_Point, this.ScaleFactor));
         }
 
         private void customPicBox1_Click(object sender, EventArgs e)
@@ -44,7 +44,7 @@ namespace LorsaLio
                 if (e.Button == MouseButtons.Left)
                 {
 
-                    MouseDownLocation = (PointF)e.Location;
+                    MouseDownLocation = e.Location;
                 }
             
         }
@@ -61,7 +61,7 @@ namespace LorsaLio
             }
             // Runs on every move, with or without a button pressed, so User_Point always holds the
             // current offset in page units, as the constructor reads it.
-            LorsaLio.User_Point = Convert(this.PointF_OP_MUL(this.PointF_OP_Minus(this.pictureBox_parent.Location, this.pictureBox_Image.Location), this.ScaleFactor));
+            LorsaLio.User_Point = Convert(this.PointF_OP_Div(this.PointF_OP_Minus(this.pictureBox_parent.Location, this.pictureBox_Image.Location), this.ScaleFactor));
         }
         
         private void label3_Click(object sender, EventArgs e)
@@ -86,30 +86,26 @@ namespace LorsaLio
         /// </summary>
         private PointF PointF_OP_Minus(PointF B, PointF A)
         {
-            PointF t = new PointF(A.X - B.X, A.Y - B.Y);
-            return t;
+            return new PointF(A.X - B.X, A.Y - B.Y);
         }
         /// <summary>
         /// Divides by value: at ScaleFactor 0.4, a preview offset of (40, 80) becomes (100, 200).
         /// </summary>
-        private PointF PointF_OP_MUL(PointF A, float value = 0.4f)
+        private PointF PointF_OP_Div(PointF A, float value = 0.4f)
         {
-            PointF t = new PointF(A.X / value, A.Y / value);
-            return t;
+            return new PointF(A.X / value, A.Y / value);
         }
         /// <summary>
         /// Multiplies by value, turning page units into preview pixels.
         /// </summary>
-        private PointF PointF_OP_Div(PointF A, float value = 0.4f)
+        private PointF PointF_OP_MUL(PointF A, float value = 0.4f)
         {
-            PointF t = new PointF(A.X * value, A.Y * value);
-            return t;
+            return new PointF(A.X * value, A.Y * value);
         }
         private void button2_Click(object sender, EventArgs e)
         {
             // The stored position is in page units: the preview offset divided by the zoom.
-            var P = this.Convert(this.PointF_OP_MUL(this.PointF_OP_Minus(this.pictureBox_parent.Location, this.pictureBox_Image.Location), this.ScaleFactor));
-            LorsaLio.User_Point = LorsaLio.Mypoint = P;
+            LorsaLio.User_Point = LorsaLio.Mypoint = this.Convert(this.PointF_OP_Div(this.PointF_OP_Minus(this.pictureBox_parent.Location, this.pictureBox_Image.Location), this.ScaleFactor));
             LorsaLio.Instance.MyFormClosed();
             this.Close();
         }
@@ -122,7 +118,7 @@ namespace LorsaLio
         private void radioButtonTL_CheckedChanged(object sender, EventArgs e)
         {
 
-            this.MoveImage(new PointF( -1 * (float)this.margins.Left * this.ScaleFactor - MargintoAdd, -1 * (float)this.margins.Top * this.ScaleFactor - MargintoAdd));
+            this.MoveImage(new PointF( -this.margins.Left * this.ScaleFactor - MargintoAdd, -this.margins.Top * this.ScaleFactor - MargintoAdd));
         }
 
         /// <summary>
