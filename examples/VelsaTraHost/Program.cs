@@ -1,4 +1,4 @@
-// The host's part for 001_VelsaTra: builds the scene, then reads typed commands, one a line, each standing
+// The host's part for VelsaTra: builds the scene, then reads typed commands, one a line, each standing
 // for one UI event of the scene. The frames run after each command and during `wait`. End of input quits.
 using System;
 using System.Globalization;

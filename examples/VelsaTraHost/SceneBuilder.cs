@@ -1,4 +1,4 @@
-// The host's part for 001_VelsaTra: builds in code the scene that Unity would load, with every object,
+// The host's part for VelsaTra: builds in code the scene that Unity would load, with every object,
 // material, texture, UI element and reference that Manager, GetVersion, vs_lights and the own classes use.
 using System;
 using System.Collections.Generic;

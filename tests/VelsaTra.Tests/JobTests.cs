@@ -8,7 +8,7 @@ namespace VelsaTra.Tests
     using Picture = SixLabors.ImageSharp.Image;
     using Xunit;
 
-    // One test a job of 001_VelsaTra, each from a typed command to its result.
+    // One test a job of VelsaTra, each from a typed command to its result.
     public class JobTests : SceneTest
     {
         [Fact]
