@@ -61,7 +61,7 @@ namespace LorsaLio
             }
             // Runs on every move, with or without a button pressed, so User_Point always holds the
             // current offset in page units, as the constructor reads it.
-            LorsaLio.User_Point = Convert(this.PointF_OP_Div(this.PointF_OP_Minus(this.pictureBox_parent.Location, this.pictureBox_Image.Location), this.ScaleFactor));
+            LorsaLio.User_Point = this.PageOffset();
         }
         
         private void label3_Click(object sender, EventArgs e)
@@ -102,10 +102,17 @@ namespace LorsaLio
         {
             return new PointF(A.X * value, A.Y * value);
         }
+        /// <summary>
+        /// The image's offset from the page's top-left corner, in page units: the preview offset
+        /// divided by the zoom.
+        /// </summary>
+        private Point PageOffset()
+        {
+            return this.Convert(this.PointF_OP_Div(this.PointF_OP_Minus(this.pictureBox_parent.Location, this.pictureBox_Image.Location), this.ScaleFactor));
+        }
         private void button2_Click(object sender, EventArgs e)
         {
-            // The stored position is in page units: the preview offset divided by the zoom.
-            LorsaLio.User_Point = LorsaLio.Mypoint = this.Convert(this.PointF_OP_Div(this.PointF_OP_Minus(this.pictureBox_parent.Location, this.pictureBox_Image.Location), this.ScaleFactor));
+            LorsaLio.User_Point = LorsaLio.Mypoint = this.PageOffset();
             LorsaLio.Instance.MyFormClosed();
             this.Close();
         }
